@@ -153,15 +153,15 @@ namespace GeneXus.XML
 			reader = XmlReader.Create(Path.Combine(basePath, fileName), new XmlReaderSettings { IgnoreWhitespace = true });
 		}
 
-		// True only once a Read has gone past the last node.
-		public bool EOF
-		{
-			get { return reader.EOF; }
-		}
-
+		// False once there is no node left to read.
 		public bool Read( )
 		{
 			return reader.Read();
+		}
+
+		public void Close( )
+		{
+			reader.Close();
 		}
 
 		public string Name

@@ -8,8 +8,8 @@ using Xunit;
 public class axmltotextTests
 {
 	// The root's own default namespace is left out; the prefixed declaration and the child's
-	// differing default are listed; the last line comes from the Read past the final node.
-	static readonly string[] Expected = { "root urn:r ", "   xmlns:p=urn:p  ", "   a=1  ", "p:c urn:p ", "   xmlns=urn:r  ", "   b=2  ", "e urn:r ", "p:c urn:p ", "root urn:r ", "  " };
+	// differing default are listed; nothing follows the final node.
+	static readonly string[] Expected = { "root urn:r ", "   xmlns:p=urn:p  ", "   a=1  ", "p:c urn:p ", "   xmlns=urn:r  ", "   b=2  ", "e urn:r ", "p:c urn:p ", "root urn:r " };
 
 	static string[] Run( Action<string> job )
 	{
@@ -41,16 +41,22 @@ public class axmltotextTests
 	public void MainTakesConfigArgumentOutAndPrintsEachNode()
 	{
 		int code = -1;
-		Assert.Equal(Expected, Run(file => code = axmltotext.Main(new[] { @"\config:my.config", file })));
+		// Opening the file for sole use fails while the reader still holds it.
+		Assert.Equal(Expected, Run(file => { code = axmltotext.Main(new[] { @"\config:my.config", file }); new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); }));
 		Assert.Equal(0, code);
 		Assert.Equal("my.config", Config.ConfigFileName);
 	}
 
 	[Fact]
-	public void MainReturnsOneOnMissingFileOrNoArgument()
+	public void MainReturnsOneOnMissingOrBrokenFileOrNoArgument()
 	{
 		Assert.Equal(1, axmltotext.Main(new[] { Path.Combine(Path.GetTempPath(), "missing.xml") }));
 		Assert.Equal(1, axmltotext.Main(new string[0]));
+		string broken = Path.GetTempFileName();
+		File.WriteAllText(broken, "<root><a>");
+		Assert.Equal(1, axmltotext.Main(new[] { broken }));
+		new FileStream(broken, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+		File.Delete(broken);
 	}
 
 	[Fact]
