@@ -137,22 +137,22 @@ namespace GeneXus.Programs
 					// Format fills only %1 and %2, so each node line carries its name and namespace
 					// URI; the node type and the extra arguments are passed but never appear in the
 					// output.
-					AV11string = StringUtil.Format( "%1 %2 ", AV8XmlReader.Name, AV8XmlReader.NamespaceURI, StringUtil.LTrim( StringUtil.Str( (decimal)(AV8XmlReader.NodeType), 4, 0)), StringUtil.LTrim( StringUtil.Str( 1, 4, 0)), "", "", "", "", "");
+					AV11string = StringUtil.Format( "%1 %2 ", AV8XmlReader.Name, AV8XmlReader.NamespaceURI, StringUtil.LTrim( StringUtil.Str( AV8XmlReader.NodeType, 4, 0)), StringUtil.LTrim( StringUtil.Str( 1, 4, 0)), "", "", "", "", "");
 					context.StatusMessage( AV11string);
 					AV10i = 1;
 					// Attribute indexes here run from 1 to AttributeCount inclusive, not from 0; a
 					// node with no attributes skips the loop.
 					while ( AV10i <= AV8XmlReader.AttributeCount )
 					{
-						AV14Attname = AV8XmlReader.GetAttributeName((int)(AV10i));
+						AV14Attname = AV8XmlReader.GetAttributeName(AV10i);
 						// A plain xmlns attribute is left out only when its value equals the node's
 						// own namespace URI, since that adds nothing to the node line; prefixed
 						// declarations and differing defaults are still listed.
-						if ( ! ( ( StringUtil.StrCmp(AV14Attname, "xmlns") == 0 ) && ( StringUtil.StrCmp(AV8XmlReader.NamespaceURI, AV8XmlReader.GetAttributeByIndex((int)(AV10i))) == 0 ) ) )
+						if ( ! ( ( StringUtil.StrCmp(AV14Attname, "xmlns") == 0 ) && ( StringUtil.StrCmp(AV8XmlReader.NamespaceURI, AV8XmlReader.GetAttributeByIndex(AV10i)) == 0 ) ) )
 						{
 							// Only %3, the raw attribute value, is shown; the entity value given as %2
 							// goes unused.
-							AV11string = StringUtil.Format( "   %1=%3  ", AV14Attname, AV8XmlReader.GetAttEntityValueByIndex((int)(AV10i)), AV8XmlReader.GetAttributeByIndex((int)(AV10i)), "", "", "", "", "", "");
+							AV11string = StringUtil.Format( "   %1=%3  ", AV14Attname, AV8XmlReader.GetAttEntityValueByIndex(AV10i), AV8XmlReader.GetAttributeByIndex(AV10i), "", "", "", "", "", "");
 							context.StatusMessage( AV11string);
 						}
 						// AV10i is a short, so the count wraps past 32767 attributes.
